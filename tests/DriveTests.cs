@@ -111,12 +111,13 @@ public class DriveTests : Stage
         Scenes.Run(2.5f);
         Dialogs.failed.SetActive(false);
         Time.timeScale = 1;
-        drive.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = car.collider });
+        var contact = new Collision { collider = car.collider };
+        drive.gameObject.SendMessage("OnCollisionEnter", contact);
         Scenes.Run(2.5f);
         Assert.False(Dialogs.failed.activeSelf);
 
-        drive.gameObject.SendMessage("OnCollisionExit", new Collision { collider = car.collider });
-        drive.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = car.collider });
+        drive.gameObject.SendMessage("OnCollisionExit", contact);
+        drive.gameObject.SendMessage("OnCollisionEnter", contact);
         Scenes.Run(2.5f);
         Assert.True(Dialogs.failed.activeSelf);
     }

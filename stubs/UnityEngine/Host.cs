@@ -96,8 +96,8 @@ namespace UnityEngine
         // As in Unity, an inactive object gets no messages.
         internal static bool Deliver(GameObject g, string message, object value)
         {
-            bool received = false;
             if (!g.activeInHierarchy) return false;
+            bool received = false;
             foreach (var b in g.components.OfType<MonoBehaviour>().ToList()) received |= Call(b, message, value);
             return received;
         }
