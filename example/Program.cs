@@ -150,7 +150,7 @@ public static class Scenes
         drive.wood2 = Make("second log", 6, 4, 12, active: false);
         drive.wood2.AddComponent<Rigidbody>().useGravity = false;
         drive.woodsb = Make("log on the final bay", 6, 0, 42, active: false);
-        drive.parkk = Make("Parking", 6, 0, 1).transform;
+        drive.parkk = Make("Parking", 8, 0, 1).transform;
         drive.parkk.gameObject.AddComponent<BoxCollider>();
         drive.park = Make("crane bay", 6, 0, 1).transform;
         drive.parkTwo1 = Make("second crane bay", 6, 0, 12).transform;

@@ -13,8 +13,9 @@ public class CarController : MonoBehaviour {
 		steer = 0;
 	}
 
-	// Sent by VehicleController.ApplyBreaks: the vehicle stops as its body turns kinematic.
-	void ApplyBreaks () {
-		rigidbody.isKinematic = true;
+	// Sent by VehicleController.ApplyBreaks: true stops the vehicle as its body turns kinematic,
+	// false releases it.
+	void ApplyBreaks (bool b) {
+		rigidbody.isKinematic = b;
 	}
 }

@@ -75,21 +75,14 @@ GameObject envr;
 		  // Lerp by 0.8*deltaTime each frame closes part of the remaining gap, so the truck eases
 		  // in and never exactly lands on the bay.
 		  transform.position=Vector3.Lerp(transform.position,parkTwo1.position,0.8f*Time.deltaTime);
-           // Runs every frame while parked11 is set, so several Delay3 instances start before it
-           // clears the flag.
-           StartCoroutine("Delay3",2f);
 		  }
 	  if(parked){
 	  rigidbody.isKinematic=true;
 	  transform.position=Vector3.Lerp(transform.position,park.position,0.8f*Time.deltaTime);
-	   // Started every frame while parked is true, so several Delay coroutines overlap until one
-	   // clears the flag.
-	   StartCoroutine("Delay",2f);
 	  }
 	  if(parked2){
 	   front.transform.rigidbody.isKinematic=true;
 	    transform.position=Vector3.Lerp(transform.position,park2.position,0.8f*Time.deltaTime);
-	    StartCoroutine("Delay2",0.1f);
 
 	  }
 	  
@@ -107,12 +100,13 @@ GameObject envr;
 		
 	Vector3 directionToTarget=((GameObject.Find("Parking")).transform.position-transform.position).normalized;
 	
-	// Dot of the truck's own normalized position with its right axis, not of directionToTarget;
-	// parks only above 0.8.
-	direction=Vector3.Dot(transform.position.normalized,transform.right.normalized);
+	// Dot of the direction to the bay with the truck's right axis; parks only above 0.8, and the
+	// crane sequence in Delay starts once.
+	direction=Vector3.Dot(directionToTarget,transform.right.normalized);
 	parkk.gameObject.SetActive(false);
 	if (direction>0.8){
 		   parked=true;
+		   StartCoroutine("Delay",2f);
 		  }
 	  }
 	  
@@ -143,9 +137,10 @@ GameObject envr;
 	  if(col.collider.name=="parking2"){
 	  Debug.Log("final destination");
 	  Vector3 directionToTarget=((GameObject.Find("parking2")).transform.position-transform.position).normalized;
-	  direction2=Vector3.Dot(transform.position.normalized,transform.right.normalized);
+	  direction2=Vector3.Dot(directionToTarget,transform.right.normalized);
 	   // The final bay parks with no alignment check, unlike "Parking".
 	   parked2=true;
+	   StartCoroutine("Delay2",0.1f);
 	   StartCoroutine("anim");
 	  
 	  }
@@ -209,6 +204,7 @@ GameObject envr;
 		if(Application.loadedLevel>=8){
 		 yield return new WaitForSeconds(2f);
 	     parked11=true;
+	     StartCoroutine("Delay3",2f);
 		 wood2.SetActive(true);
 		}
 		
@@ -228,8 +224,8 @@ GameObject envr;
             if(col.collider.tag=="ground"){}
 			
 			else{
-			// isCollided is set only after the two-second wait in failedd, so hits in that window
-			// can start more failure sequences.
+			// failedd sets isCollided as it starts, so further hits start no second failure until
+			// the contact is left.
 			if(!isCollided)
 			StartCoroutine("failedd");
 			}
@@ -240,6 +236,7 @@ GameObject envr;
 		}
 		
 	  IEnumerator failedd(){
+	            isCollided=true;
 	            // Level 6 freezes the truck and shows the particle right away.
 	            if(Application.loadedLevel==6){
 	             gameObject.GetComponent<Rigidbody>().isKinematic=true;
@@ -270,7 +267,6 @@ GameObject envr;
 				if(b==false)
 				b=true;
 				
-				isCollided=true;
 	     
 	     }
 		bool isCollided;

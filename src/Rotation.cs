@@ -252,7 +252,7 @@ public class Rotation : MonoBehaviour{
 	{
 		
 		//calculate 2nd angle
-		angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx+steeringRect.width/2, Screen.height-sty-steeringRect.height/2),p1);
+		angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(stx+steeringRect.width/2, Screen.height-sty-steeringRect.height/2),touch);
 		
 		
 		// Clamped here and again in OnGUI.

@@ -58,8 +58,8 @@ public class VehicleController : MonoBehaviour {
 	{
 		// Default SendMessage options need an ApplyBreaks receiver on each target, or Unity logs
 		// an error.
-		excavator1.SendMessage("ApplyBreaks");
-		dumper.SendMessage("ApplyBreaks");
+		excavator1.SendMessage("ApplyBreaks", b);
+		dumper.SendMessage("ApplyBreaks", b);
 	}
 	
 	

@@ -21,8 +21,12 @@ public class DriveTests : Stage
         Scenes.Run(1);
         Assert.True(drive.rigidbody.isKinematic);
         Assert.InRange(drive.transform.position.z, 0.6f, 0.9f);
-        Scenes.Run(8);
-        Assert.True(drive.hand.animation.isPlaying);
+        Scenes.Run(1.6f);
+        var hand = drive.hand.animation;
+        Assert.True(hand.isPlaying);
+        hand.isPlaying = false;
+        Scenes.Run(6.4f);
+        Assert.False(hand.isPlaying);
         Assert.Equal("backpart", log.transform.parent.name);
         Assert.True(log.rigidbody.useGravity);
         Assert.False(drive.rigidbody.isKinematic);
@@ -45,7 +49,7 @@ public class DriveTests : Stage
     public void CrookedEntryDoesNotPark()
     {
         var drive = Round(3);
-        Enter(drive, new Vector3(0.5f, 0, 6), drive.parkk);
+        Enter(drive, new Vector3(6, 0, -3), drive.parkk);
         Scenes.Run(9);
         Assert.False(drive.rigidbody.isKinematic);
         Assert.Null(GameObject.FindWithTag("wood").transform.parent);
@@ -74,12 +78,14 @@ public class DriveTests : Stage
         Assert.False(Dialogs.failed.activeSelf);
 
         Hit(drive, Scenes.Make("car"));
+        Hit(drive, Scenes.Make("lamp"));
         Scenes.Run(1.9f);
         Assert.False(Dialogs.failed.activeSelf);
         Scenes.Run(0.2f);
         Assert.True(Dialogs.failed.activeSelf && Detection2.gamesover && drive.audio.isPlaying);
         Assert.True(drive.rigidbody.isKinematic);
         Assert.Equal("3", drive.tmYourScore.text);
+        Assert.Single(log.ToString().Split('\n'), line => line.Contains("showAd"));
         Assert.Equal(0, Time.timeScale);
     }
 

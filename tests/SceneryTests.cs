@@ -58,6 +58,8 @@ public class SceneryTests : Stage
         vehicles[1].rigidbody.isKinematic = false;
         choice.ApplyBreaks(true);
         Assert.True(vehicles[1].rigidbody.isKinematic && vehicles[2].rigidbody.isKinematic);
+        choice.ApplyBreaks(false);
+        Assert.False(vehicles[1].rigidbody.isKinematic || vehicles[2].rigidbody.isKinematic);
     }
 
     [Fact]

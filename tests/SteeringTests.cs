@@ -41,7 +41,7 @@ public class SteeringTests : Stage
             Input.mousePosition = new Vector3(X + 100 * MathF.Cos(degrees * MathF.PI / 180), Y + 100 * MathF.Sin(degrees * MathF.PI / 180), 0);
             Host.Frame();
         }
-        Assert.InRange(Drawn, 49, 51);
+        Assert.InRange(Drawn, 19, 21);
         Assert.Equal(Drawn / 9, car.steer, 0.001f);
 
         Input.mouseHeld = false;
