@@ -125,7 +125,7 @@ public class SceneryTests : Stage
         Scenes.MainCamera();
         var water = Scenes.Make("water", 300, 200);
         water.AddComponent<BoxCollider>();
-        var script = water.AddComponent<asdasdasd>();
+        var script = water.AddComponent<WaterfallButton>();
         script.waterfall = Scenes.Make("waterfall", active: false);
         Scenes.Click(water);
         Assert.True(script.waterfall.activeSelf);
