@@ -10,8 +10,8 @@ public GameObject parking;
 public GameObject parkingRef;
 bool parked=false;
 bool parked2=false;
-bool parked11=false;
-bool parked22=false;
+bool parkedTwo1=false;
+bool parkedTwo2=false;
 public static bool gamesover=false;
 Camera cam;
 SmoothFollow smoothFollowScript;
@@ -52,16 +52,16 @@ GameObject envr;
 
 	finalscore=0;
 	    gamesover=false;
-	    parked11=false;
+	    parkedTwo1=false;
 	wood=GameObject.FindWithTag("wood");
 	      Rest();
 	    charbost=false;
 	    (GameObject.FindWithTag("pause")).SetActive(true);
-	    levels=UnityEngine.Application.loadedLevel;
+	    levels=Application.loadedLevel;
 	   
 		cam=(GameObject.FindWithTag("MainCamera")).camera;
-			b=false;
-		smoothFollowScript=(SmoothFollow)transform.gameObject.GetComponent("SmoothFollow");
+			isFailed=false;
+		smoothFollowScript=GetComponent<SmoothFollow>();
 	}
 	
 	void Rest(){
@@ -71,7 +71,7 @@ GameObject envr;
 	// Update is called once per frame
 	void Update () {
 	target.LookAt(parkk);
-	  if(parked11){
+	  if(parkedTwo1){
 		  // Lerp by 0.8*deltaTime each frame closes part of the remaining gap, so the truck eases
 		  // in and never exactly lands on the bay.
 		  transform.position=Vector3.Lerp(transform.position,parkTwo1.position,0.8f*Time.deltaTime);
@@ -178,13 +178,13 @@ GameObject envr;
 	IEnumerator Delay3(float t){
 	yield return new WaitForSeconds(2.5f);
     hand.animation.Play();
-	parked11=false;
+	parkedTwo1=false;
 	yield return new WaitForSeconds(4.05f);
 	if(wood2.GetComponent<Rigidbody>())
 	wood2.GetComponent<Rigidbody>().useGravity=true;
 	wood2.transform.parent=(GameObject.FindWithTag("backpart")).transform;
 	yield return new WaitForSeconds(2f);
-	parked11=false;
+	parkedTwo1=false;
 	yield return new WaitForSeconds(2f);
 	// Levels 8 and up release physics here, after the second load.
 	if(Application.loadedLevel>=8){
@@ -203,7 +203,7 @@ GameObject envr;
 		// Levels 8 and up load a second log at a second bay; lower levels release the truck below.
 		if(Application.loadedLevel>=8){
 		 yield return new WaitForSeconds(2f);
-	     parked11=true;
+	     parkedTwo1=true;
 	     StartCoroutine("Delay3",2f);
 		 wood2.SetActive(true);
 		}
@@ -224,10 +224,10 @@ GameObject envr;
             if(col.collider.tag=="ground"){}
 			
 			else{
-			// failedd sets isCollided as it starts, so further hits start no second failure until
+			// Failed sets isCollided as it starts, so further hits start no second failure until
 			// the contact is left.
 			if(!isCollided)
-			StartCoroutine("failedd");
+			StartCoroutine("Failed");
 			}
 			
 			
@@ -235,7 +235,7 @@ GameObject envr;
 		
 		}
 		
-	  IEnumerator failedd(){
+	  IEnumerator Failed(){
 	            isCollided=true;
 	            // Level 6 freezes the truck and shows the particle right away.
 	            if(Application.loadedLevel==6){
@@ -264,8 +264,8 @@ GameObject envr;
 				
 				
 				audio.PlayOneShot(failSound);
-				if(b==false)
-				b=true;
+				if(isFailed==false)
+				isFailed=true;
 				
 	     
 	     }
@@ -279,7 +279,7 @@ GameObject envr;
 		}
 		
 	public AudioClip failSound;
-	bool b=false;
+	bool isFailed=false;
 	public TextMesh tmYourScore;
 	public static int finalscore=0;
 
