@@ -12,7 +12,7 @@ public class Rotation : MonoBehaviour{
 		//rect object to draw steering wheel
 		Rect steeringRect;
 		//rect object to register user touch/input 
-		Rect steeringRect2;
+		Rect steeringTouchRect;
 		//this will show steering wheel
 		public Texture2D texture_steering ;
 		//this is x position to draw steering wheel
@@ -48,7 +48,7 @@ public class Rotation : MonoBehaviour{
 		bool isPaused;
 		
 		//user platform android or ios
-		int Platform;
+		RuntimePlatform Platform;
 
 		RaycastHit hit;
 		RaycastHit hit2;
@@ -78,16 +78,15 @@ public class Rotation : MonoBehaviour{
 		flag=false;
 		
 		//this reference script of game object
-		carScript=(CarController)transform.GetComponent("CarController");
+		carScript=GetComponent<CarController>();
 		//this user to touch rect draw under steering wheel
 		steeringRect=new Rect(stx,sty,Utils.getX(texture_steering.width-40),Utils.getX(texture_steering.height-40));
 		// Touch area in GUI coordinates, where y grows downward. It starts at the left screen edge
 		// and 30 pixels above the drawn wheel.
-		steeringRect2=new Rect(0,sty-30,Utils.getX(texture_steering.width-40),Utils.getY(texture_steering.height));
+		steeringTouchRect=new Rect(0,sty-30,Utils.getX(texture_steering.width-40),Utils.getY(texture_steering.height));
 		
-		// 0 and 7 are the OSX and Windows editor values of RuntimePlatform, so the editor uses
-		// keyboard and mouse instead of touches.
-		Platform=(int)Application.platform;
+		// The OSX and Windows editors use keyboard and mouse instead of touches.
+		Platform=Application.platform;
 		
 	}
 	
@@ -105,7 +104,7 @@ public class Rotation : MonoBehaviour{
 			
 			
 			int count = Input.touchCount;
-			if(Platform ==0 || Platform == 7)
+			if(Platform == RuntimePlatform.OSXEditor || Platform == RuntimePlatform.WindowsEditor)
 			{
 				//User native UI control if its in PC 
 				
@@ -225,7 +224,7 @@ public class Rotation : MonoBehaviour{
 		// Touch y counts up from the bottom, so it is flipped to match the GUI rect.
 		Vector2 testPosition = new Vector2(position.x,Screen.height - position.y);
 		
-		return steeringRect2.Contains(testPosition); 
+		return steeringTouchRect.Contains(testPosition); 
 	}
 	
 	/*

@@ -73,7 +73,6 @@ namespace UnityEngine
         public Collider collider => GetComponent<Collider>();
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -126,7 +125,6 @@ namespace UnityEngine
         public AudioSource audio => gameObject.audio;
         public Collider collider => gameObject.collider;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
         public void SendMessageUpwards(string methodName) => gameObject.SendMessageUpwards(methodName);
     }
 
