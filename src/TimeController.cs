@@ -21,8 +21,8 @@ public class TimeController : MonoBehaviour {
 	RaycastHit hit;
 	Ray ray;
 	bool checkIt;
-	bool b=false;
-	bool r=false;
+	bool slideLeft=false;
+	bool slideRight=false;
 	
 	public GameObject truck;
 
@@ -57,14 +57,14 @@ public class TimeController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// b and r stay set from the arrow press until mouse up. The truck moves 1 unit per second
-		// along the camera's x, limited to 2.8 to 9.2, checked before each step.
-		if(b==true ){
+		// slideLeft and slideRight stay set from the arrow press until mouse up. The truck moves 1
+		// unit per second along the camera's x, limited to 2.8 to 9.2, checked before each step.
+		if(slideLeft==true ){
 			if(truck.transform.position.x >= 2.8f)
 			truck.transform.Translate(-Time.deltaTime,0,0, Camera.main.transform);
 		}
 		
-		if(r==true ){
+		if(slideRight==true ){
 			if(truck.transform.position.x <= 9.2f)
 				truck.transform.Translate(Time.deltaTime,0,0, Camera.main.transform);
 		}
@@ -86,16 +86,16 @@ public class TimeController : MonoBehaviour {
 			}
 			
 			if(hit.collider.gameObject == arrowleft ){
-				b =true;
+				slideLeft =true;
 			}
 			if(hit.collider.gameObject == arrowright ){
-				r =true;
+				slideRight =true;
 			}
 		}
 		
 		if(Input.GetMouseButtonUp(0)){
-			b = false;
-			r = false;
+			slideLeft = false;
+			slideRight = false;
 		}
 		
 		if(timeToCompleteLevel>=0 && isGamePaused == false){
