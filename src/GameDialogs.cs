@@ -88,7 +88,7 @@ public class GameDialogs : MonoBehaviour
 		// never lowered and never added to.
 		int cashVal = (Application.loadedLevel - 2) * 1000;
 		if (cashChek < cashVal ) {
-			PlayerPrefs.SetInt ("Cash", (Application.loadedLevel - 2) * 1000);
+			PlayerPrefs.SetInt ("Cash", cashVal);
 		}
 		
 	}

@@ -7,7 +7,7 @@ public class drivetrafic2 : MonoBehaviour {
 	bool trafic;
 	// Use this for initialization
 	void Start () {
-		truck = GameObject.FindWithTag ("Player").gameObject;
+		truck = GameObject.FindWithTag ("Player");
 	}
 	
 	// Update is called once per frame
